@@ -13,11 +13,10 @@ public class Playermove : MonoBehaviour
    
     public bool start=true;
     /// <summary>
-    /// Start values look swapped, but dead() restores them as 6 and 750. Jump passes JumpSpeed
-    /// straight to AddForce.
+    /// MoveSpeed is units a second for Translate. Jump passes JumpSpeed straight to AddForce.
     /// </summary>
-    public float JumpSpeed = 6;
-    public float MoveSpeed = 750;
+    public float JumpSpeed = 750;
+    public float MoveSpeed = 6;
     public Transform map;
     public AudioSource  AudWalk;
     public AudioClip  Audwa;
@@ -79,8 +78,8 @@ public class Playermove : MonoBehaviour
             anmove.SetBool("move2", false);
         }
         rig = GetComponent<Rigidbody2D>();
-        // GetKeyDown inside FixedUpdate can miss presses or see the same press twice. js must be
-        // set true elsewhere before any jump can happen.
+        // GetKeyDown inside FixedUpdate can miss presses or see the same press twice. js is set
+        // while the player touches the ground (OnCollisionStay2D).
         if ( !isdead && Input.GetKeyDown(KeyCode.Space) && js==true )
         {
             Jump();
@@ -251,7 +250,7 @@ public class Playermove : MonoBehaviour
     }
     public void OnCollisionStay2D(Collision2D co)
     {
-        
+        js = true;
     }
 
     public void OnCollisionExit2D(Collision2D co)
@@ -303,7 +302,7 @@ public class Playermove : MonoBehaviour
         map.rotation = mapsave;
         map.position = mapp;
         this.gameObject.transform.position = save;
-        // Restores 6 and 750, which differ from the inspector start values.
+        // Restores the start values.
         MoveSpeed = 6;
         JumpSpeed = 750;
         isdead = false;
