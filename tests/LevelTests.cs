@@ -121,21 +121,12 @@ public class LevelTests : GameTest
         host.Do("touch rot");
         host.Do("key D 5");
         Assert.Equal(0, Position.x);
-        host.Do("wait 1");
-        Assert.Equal(270, MapAngle, 2);
-        host.Do("touch leftro");
-        host.Do("wait 1");
-        Assert.Equal(270, MapAngle, 2);
-        host.Do("touch rerot");
-        host.Do("wait 1");
-        Assert.Equal(0, MapAngle, 2);
-
-        host.Do("touch leftro");
-        host.Do("wait 1");
-        Assert.Equal(90, MapAngle, 2);
-        host.Do("touch releft");
-        host.Do("wait 1");
-        Assert.Equal(0, MapAngle, 2);
+        foreach (var (surface, angle) in new[] { ("rot", 270), ("leftro", 270), ("rerot", 0), ("leftro", 90), ("releft", 0) })
+        {
+            host.Do("touch " + surface);
+            host.Do("wait 1");
+            Assert.Equal(angle, MapAngle, 2);
+        }
         host.Do("key D 5");
         Assert.Equal(0.6f, Position.x, 3);
     }
