@@ -39,7 +39,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf = true;
         public readonly Transform transform;
-        readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new List<Component>();
 
         public GameObject(string name)
         {
@@ -49,8 +49,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => this;
-
-        internal IEnumerable<Component> Components => components;
 
         public void SetActive(bool value)
         {
@@ -157,14 +155,15 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            var behaviours = Live().SelectMany(o => o.Components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
+            var live = Live();
+            var behaviours = live.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled).ToList();
             foreach (var behaviour in behaviours.Where(b => !b.started))
             {
                 behaviour.started = true;
                 Call(behaviour, "Start");
             }
             foreach (var behaviour in behaviours) Call(behaviour, "FixedUpdate");
-            foreach (var body in Live().Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null)) body.Step();
+            foreach (var body in live.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null)) body.Step();
             foreach (var behaviour in behaviours) Call(behaviour, "Update");
             foreach (var c in waiting.Where(c => Time.time + 0.0001f >= c.due).ToList())
             {
