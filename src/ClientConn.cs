@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Sockets;
 using System.Text;
 using UnityEngine;
@@ -112,13 +113,17 @@ public class ClientConn : MonoBehaviour
         try
         {
             Debug.Log("异步接收开始");
-            // count is the number of bytes read. The whole 1024-byte buffer is still parsed, and
-            // its trailing zeros are removed only by the Array.Clear after each message.
+            // count is the number of bytes read; zero means the server closed the connection.
             count = _clientSocket.EndReceive(ar);
+            if (count == 0)
+            {
+                _clientSocket.Close();
+                return;
+            }
 
             //读取功能代码
             int type = AnalyzeProtocol.decodHeadBtyes(_receiveMessage);
-            byte[] _receiveMessagePart = AnalyzeProtocol.decodContendBtyes(_receiveMessage);
+            byte[] _receiveMessagePart = AnalyzeProtocol.decodContendBtyes(_receiveMessage.Take(count).ToArray());
             /*==============   这里往不同的地方填字符串     ================*/
 
             CommandManage.CommManage(type, _receiveMessagePart);           

@@ -17,8 +17,7 @@ public class CommandManage
     public static void CommManage(int command, byte[] data)
     {
    
-        // The body is decoded as UTF8, and any trailing zero bytes from the receive buffer are
-        // kept in strData.
+        // The body is decoded as UTF8.
         string strData = System.Text.Encoding.UTF8.GetString(data);
         /* 通讯管理
          * command  id号

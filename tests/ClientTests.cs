@@ -10,9 +10,6 @@ using Xunit;
 /// </summary>
 public class ClientTests : GameTest
 {
-    // Left open: ClientConn would spin on a connection that the server closed.
-    static readonly List<Socket> connections = new List<Socket>();
-
     static Socket Connect()
     {
         var server = new TcpListener(IPAddress.Loopback, 1234);
@@ -21,7 +18,6 @@ public class ClientTests : GameTest
         var client = server.AcceptSocket();
         server.Stop();
         client.ReceiveTimeout = 5000;
-        connections.Add(client);
         return client;
     }
 
@@ -104,9 +100,13 @@ public class ClientTests : GameTest
         client.Send(AddProtocol.IncodeCommand(5, "ann&bob&"));
         Until(() => friends.text != null);
 
-        // The receive buffer's trailing zeros come along with each packet's text.
-        Assert.Equal("hello all\nbob: hi\n", chat.text.Replace("\0", ""));
-        Assert.StartsWith("ann\nbob\n", friends.text);
+        Assert.Equal("hello all\nbob: hi\n", chat.text);
+        Assert.Equal("ann\nbob\n", friends.text);
+
+        // When the server closes the connection, the client closes its socket too.
+        client.Close();
+        var conn = GameObject.FindGameObjectWithTag("ClientConn").GetComponent<ClientConn>();
+        Until(() => { conn.SendServerMessage("x"); return Printed.Contains("发送失败"); });
     }
 
     [Fact]
