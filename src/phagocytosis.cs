@@ -74,7 +74,7 @@ public class phagocytosis : MonoBehaviour {
             else
             {
                 state = 0;
-                Instantiate(bullet_c, this.gameObject.transform.position, new Quaternion(0, 0, 0, 0));
+                Instantiate(bullet_c, this.gameObject.transform.position, Quaternion.identity);
             }
             
                

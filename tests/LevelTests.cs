@@ -66,6 +66,7 @@ public class LevelTests : GameTest
         host.Do("key F");
         host.Do("wait 0.6");
         Assert.Contains("Instantiate bullet(Clone) at (0.00, 0.00", Printed);
+        Assert.Equal(Quaternion.identity, GameObject.Find("bullet(Clone)").transform.rotation);
 
         host.Do("key A");
         host.Do("wait 0.5");

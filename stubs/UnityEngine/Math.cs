@@ -38,6 +38,8 @@ namespace UnityEngine
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
+        public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+
         public static Quaternion Euler(float x, float y, float z)
         {
             float half = z * MathF.PI / 360;
