@@ -116,7 +116,7 @@ public class Floor : MonoBehaviour
 
     void Update()
     {
-        if (body.bodyType != RigidbodyType2D.Dynamic || body.transform.position.y > 0)
+        if (body.bodyType != RigidbodyType2D.Dynamic || body.transform.position.y > 0 || body.velocity.y > 0)
             return;
         body.transform.position = new Vector3(body.transform.position.x, 0);
         body.velocity = Vector2.zero;

@@ -78,12 +78,6 @@ public class Playermove : MonoBehaviour
             anmove.SetBool("move2", false);
         }
         rig = GetComponent<Rigidbody2D>();
-        // GetKeyDown inside FixedUpdate can miss presses or see the same press twice. js is set
-        // while the player touches the ground (OnCollisionStay2D).
-        if ( !isdead && Input.GetKeyDown(KeyCode.Space) && js==true )
-        {
-            Jump();
-        }
         if (rig.velocity.y < 0)
         {
             anmove.SetBool("drop", true);
@@ -97,7 +91,12 @@ public class Playermove : MonoBehaviour
 
     }
 	void Update () {
-
+        // GetKeyDown is read every frame, here and not in FixedUpdate. js is set while the player
+        // touches the ground (OnCollisionStay2D).
+        if ( !isdead && Input.GetKeyDown(KeyCode.Space) && js==true )
+        {
+            Jump();
+        }
 
        
 	}
