@@ -50,6 +50,7 @@ public class ShowMessagePanelControl : MonoBehaviour
         FriendPanel.SetActive(false);
         TeamPanel.SetActive(false);
         tipText.SetActive(false);
+        controler = 1;
 
         SendPanel = transform.Find("SendButtonPanel").gameObject;
     }

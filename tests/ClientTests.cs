@@ -130,6 +130,15 @@ public class ClientTests : GameTest
         ShowMessagePanelControl.Controler = 7;
         Engine.Frame();
         Assert.True(window.Find("TeamShowScrollView").gameObject.activeSelf);
+
+        // Opened again, the window starts at panel 1, so choosing panel 2 switches to it.
+        ShowMessagePanelControl.Controler = 2;
+        Engine.Frame();
+        Open("MainScene");
+        window = GameObject.Find("ChatWindow").transform;
+        ShowMessagePanelControl.Controler = 2;
+        Engine.Frame();
+        Assert.True(window.Find("FriendShowScrollView").gameObject.activeSelf);
     }
 
     [Fact]
