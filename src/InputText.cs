@@ -16,10 +16,9 @@ public class InputText : MonoBehaviour
     /// <returns> 文本</returns>
     public string Text()
     {
-        // Single-read value: after one read it returns null until the next edit.
-        if (_isInput)//如果已经输入,将isInput改为false
+        // Returns null until the first edit, then the last edit.
+        if (_isInput)//如果已经输入
         {
-            _isInput = false;//将是否已经输入的值设为false
             return _text;
         }
         return null;

@@ -10,8 +10,7 @@ public class Login_UI
     {
        
         
-        // Text() returns null unless the field was edited since the last read. Reading it also
-        // consumes the value.
+        // Text() returns null until the field is first edited.
         string username = GameObject.FindGameObjectWithTag("Code").GetComponent<InputText>().Text();
         string password = GameObject.FindGameObjectWithTag("PassWord").GetComponent<InputText>().Text();
         if (GameObject.FindGameObjectWithTag("BtnLogin").GetComponent<Btn_LoginAndRegister>().BtnStatue)

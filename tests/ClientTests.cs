@@ -56,14 +56,16 @@ public class ClientTests : GameTest
     public void Login_answer_1_loads_the_level_and_0_stays()
     {
         var client = Connect();
-        Assert.Equal(AddProtocol.IncodeCommand(1, "ann", "bad"), Submit(client, "BtnLogin", "bad"));
-        Assert.Equal("ann", UserInfor.UserCode);
+        Assert.Equal(AddProtocol.IncodeCommand(1, "ann", "pw"), Submit(client, "BtnLogin", "pw"));
         client.Send(AddProtocol.IncodeCommand(1, "0"));
         Until(() => Printed.Contains("登录错误"));
         Engine.Frame();
         Assert.False(InLevel());
 
-        Submit(client, "BtnLogin", "pw");
+        // A retry without editing the fields sends them again.
+        host.Do("click BtnLogin");
+        Assert.Equal(AddProtocol.IncodeCommand(1, "ann", "pw"), Receive(client));
+        Assert.Equal("ann", UserInfor.UserCode);
         client.Send(AddProtocol.IncodeCommand(1, "1"));
         Until(InLevel);
         Assert.NotNull(GameObject.FindGameObjectWithTag("ClientConn"));
@@ -142,14 +144,14 @@ public class ClientTests : GameTest
     }
 
     [Fact]
-    public void InputText_gives_an_edit_once_and_ignores_an_empty_one()
+    public void InputText_keeps_the_last_edit_and_ignores_an_empty_one()
     {
         Open("Login");
         var code = GameObject.FindGameObjectWithTag("Code");
         host.Do("type Code ann");
         host.Do("type Code");
         Assert.Equal("ann", code.GetComponent<InputText>().Text());
-        Assert.Null(code.GetComponent<InputText>().Text());
+        Assert.Equal("ann", code.GetComponent<InputText>().Text());
 
         host.Do("type Code bob");
         code.GetComponent<InputText>().SetInputFiledNull();
