@@ -66,9 +66,9 @@ public class phagocytosis : MonoBehaviour {
             if (Playermove.instance.isleft == true )
             {
                 state = 0;
-                // When facing left, the bullet appears 2 units left and is given a z-rotation
-                // quaternion.
-                Instantiate(bullet_c, new Vector3(this.gameObject.transform.position.x-2, this.gameObject.transform.position.y), new Quaternion(0f, 0f, 180, 0));
+                // When facing left, the bullet appears 2 units left and is turned 180 degrees
+                // about z (a unit quaternion).
+                Instantiate(bullet_c, new Vector3(this.gameObject.transform.position.x-2, this.gameObject.transform.position.y), new Quaternion(0f, 0f, 1, 0));
 
             }
             else
