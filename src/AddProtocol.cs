@@ -14,27 +14,27 @@ public class AddProtocol
     {
         // Each field gets a trailing '&', so fields must not contain '&'. For example,
         // IncodeCommand(1, "a", "b") gives the 4 code bytes followed by "a&b&".
-        StringBuilder sendHead = new StringBuilder(); ;
+        StringBuilder sendHead = new StringBuilder();
 
         foreach (string item in str)
         {
             sendHead.Append(item);
             sendHead.Append("&");
         }
-        string Pr = sendHead.ToString();
-        byte[] bt_arry1 = BitConverter.GetBytes(type);
+        string contend = sendHead.ToString();
+        byte[] byteType = BitConverter.GetBytes(type);
         // The body uses Encoding.Default, while the other overload and the receiver use UTF8, so
         // non-ASCII text may not round-trip.
-        byte[] bt_arry2 = Encoding.Default.GetBytes(Pr);
-        byte[] sum = new byte[bt_arry1.Length + bt_arry2.Length];
+        byte[] byteContend = Encoding.Default.GetBytes(contend);
+        byte[] sum = new byte[byteType.Length + byteContend.Length];
 
-        for (int i = 0; i < bt_arry1.Length; i++)
+        for (int i = 0; i < byteType.Length; i++)
         {
-            sum[i] = bt_arry1[i];
+            sum[i] = byteType[i];
         }
-        for (int i = 0; i < bt_arry2.Length; i++)
+        for (int i = 0; i < byteContend.Length; i++)
         {
-            sum[i + bt_arry1.Length] = bt_arry2[i];
+            sum[i + byteType.Length] = byteContend[i];
         }
         return sum;
     }
