@@ -10,7 +10,7 @@ public class AnalyzeProtocol
     public static int decodHeadBtyes(byte[] bts)
     {
         // Needs at least 4 bytes, or ToInt32 throws.
-        return BitConverter.ToInt32(bts.Skip(0).Take(4).ToArray(), 0);
+        return BitConverter.ToInt32(bts.Take(4).ToArray(), 0);
     }
     //解析数据内容
     public static byte[] decodContendBtyes(byte[] bts)
