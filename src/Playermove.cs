@@ -31,7 +31,6 @@ public class Playermove : MonoBehaviour
     public bool js = false;
     public Vector2 save;
     public int num;
-    private float now;
     private Quaternion mapsave;
     private Vector2 mapp;
     public static Playermove instance;
@@ -313,7 +312,7 @@ public class Playermove : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         if (col.transform.tag == "spring")
         {
-            col.gameObject.transform.localScale = new Vector3(0.29f,0.2f , 0.5f); ;
+            col.gameObject.transform.localScale = new Vector3(0.29f,0.2f , 0.5f);
         }
     }
 
