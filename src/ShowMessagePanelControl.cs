@@ -51,8 +51,6 @@ public class ShowMessagePanelControl : MonoBehaviour
         TeamPanel.SetActive(false);
         tipText.SetActive(false);
         controler = 1;
-
-        SendPanel = transform.Find("SendButtonPanel").gameObject;
     }
     /// <summary>
     /// The flag is cleared before Switch runs, so a change made while Switch is running still gets
